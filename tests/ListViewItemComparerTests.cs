@@ -7,7 +7,7 @@ public class ListViewItemComparerTests
 {
     static string[] Sorted(int Column, SortOrder Order, Boolean IsNumber) {
     using (ListView View = new ListView()) {
-        foreach (string Text in new[] { "100", "12.5 MB", "3/10", "9 KB" }) View.Items.Add(new ListViewItem(new[] { Text, Text }));
+        foreach (string Text in new[] { "12.5 MB", "100", "9 KB", "3/10" }) View.Items.Add(new ListViewItem(new[] { Text, Text }));
         IntPtr Handle = View.Handle;
         View.ListViewItemSorter = new ListViewItemComparer(Column, Order, IsNumber);
         View.Sort();
