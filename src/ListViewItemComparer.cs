@@ -38,6 +38,7 @@ public class ListViewItemComparer : IComparer {
         int XValue = SafeGetInt(((ListViewItem)x).SubItems[col].Text);
         int YValue = SafeGetInt(((ListViewItem)y).SubItems[col].Text);
         if (XValue > YValue) returnVal = 1;
+        if (XValue == YValue) returnVal = 0;
         if (order == SortOrder.Descending) returnVal *= -1;
         return returnVal;
        

@@ -20,5 +20,6 @@ public class ListViewItemComparerTests
     Assert.Equal(new[] { "3/10", "9 KB", "12.5 MB", "100" }, Sorted(1, SortOrder.Ascending, true));
     Assert.Equal(new[] { "100", "12.5 MB", "9 KB", "3/10" }, Sorted(1, SortOrder.Descending, true));
     Assert.Equal(new[] { "100", "12.5 MB", "3/10", "9 KB" }, Sorted(0, SortOrder.Ascending, false));
+    Assert.Equal(0, new ListViewItemComparer(0, SortOrder.Descending, true).Compare(new ListViewItem("12.5 MB"), new ListViewItem("12")));
     }
 }
