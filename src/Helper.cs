@@ -63,7 +63,7 @@ public class Helper
         char c = (char)b;
         if ((b > 31 && b < 180) && (SafeValues.IndexOf(c.ToString().ToLower()) > -1)) { ClearData += c.ToString(); FoundZero = false; }
         else if (b == 0x0D) FoundZero = true;
-        else if (b == 0x0A && FoundZero) ClearData += Environment.NewLine;
+        else if (b == 0x0A && FoundZero) { ClearData += Environment.NewLine; FoundZero = false; }
         else FoundZero = false;
         // MaxSize of 0 or less means no limit. The check runs after appending, so the result can
         // end a little past MaxSize.
