@@ -9,8 +9,8 @@ public class Helper
 {
     public static void SaveSetting(string Name, string Value) {
     try {
-        RegistryKey rk_base = Registry.CurrentUser.CreateSubKey(DataRegistryPath);
-        rk_base.SetValue(Name, Value);   
+        using (RegistryKey rk_base = Registry.CurrentUser.CreateSubKey(DataRegistryPath))
+            rk_base.SetValue(Name, Value);   
     } catch {}
     }
 
@@ -25,11 +25,13 @@ public class Helper
     } catch {
         SaveSetting(Name, Default);
         return Default;
+    } finally {
+        rk_base.Close();
     }
     }
 
     static private string SafeValues = " 0123456789abcdefghijklmnopqrstuvwxyz!\"£$%^&*()_+=-|<>?:'#~,./{}[];@~|`";
-    static string DataRegistryPath { get { RegistryKey rk_user = Registry.CurrentUser.CreateSubKey(Scanner.MainProgramName); return rk_user.Name; } }
+    static string DataRegistryPath { get { using (RegistryKey rk_user = Registry.CurrentUser.CreateSubKey(Scanner.MainProgramName)) return rk_user.Name; } }
 
     /// <summary>
     /// The profile file sits in the current directory, one "Name value" per line. Names match as a
