@@ -59,14 +59,14 @@ public class Helper
     public static string CleanData(byte[] MSData, int MaxSize)
     {
     string ClearData = "";
-    Boolean FoundZero = false;
+    Boolean FoundCR = false;
     foreach (byte b in MSData)
     {
         char c = (char)b;
-        if ((b > 31 && b < 180) && (SafeValues.IndexOf(c.ToString().ToLower()) > -1)) { ClearData += c.ToString(); FoundZero = false; }
-        else if (b == 0x0D) FoundZero = true;
-        else if (b == 0x0A && FoundZero) { ClearData += Environment.NewLine; FoundZero = false; }
-        else FoundZero = false;
+        if ((b > 31 && b < 180) && (SafeValues.IndexOf(c.ToString().ToLower()) > -1)) { ClearData += c.ToString(); FoundCR = false; }
+        else if (b == 0x0D) FoundCR = true;
+        else if (b == 0x0A && FoundCR) { ClearData += Environment.NewLine; FoundCR = false; }
+        else FoundCR = false;
         // MaxSize of 0 or less means no limit. The check runs after appending, so the result can
         // end a little past MaxSize.
         if (MaxSize > 0 && ClearData.Length > MaxSize) break;
